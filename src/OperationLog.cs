@@ -1,0 +1,69 @@
+using System;
+
+public class OperationLog : System.IDisposable
+{
+	private unsafe Calvetix.GCMS.COperationLog* m_OperLog;
+
+	public unsafe OperationLog()
+		:base()
+	{
+		m_OperLog = null;
+		Calvetix.GCMS.COperationLog* pSimple = (Calvetix.GCMS.COperationLog*)Module1.@new(8uL);
+		bool constructed = false;
+		Calvetix.GCMS.COperationLog* pSimple2;
+		try
+		{
+			Calvetix.GCMS.COperationLog* obj = pSimple;
+			pSimple2 = ((obj == null) ? ((Calvetix.GCMS.COperationLog*)null) : Module1.zf(obj));
+			constructed = true;
+		}
+		finally
+		{
+			// If construction throws, the 8-byte block is freed here; on success m_OperLog takes
+			// ownership of it.
+			if (!constructed)
+			{
+				Module1.delete(pSimple, 8uL);
+			}
+		}
+		m_OperLog = pSimple2;
+	}
+
+	private unsafe void ReleaseOperationLog()
+	{
+		Calvetix.GCMS.COperationLog* operLog = m_OperLog;
+		Calvetix.GCMS.COperationLog* pSimple;
+		if (operLog != null)
+		{
+			pSimple = operLog;
+			Module1.zg(pSimple);
+			Module1.delete(pSimple, 8uL);
+			// Clearing the pointer makes a second Dispose call a no-op.
+			m_OperLog = null;
+		}
+	}
+
+	public unsafe void SetVersion(ushort wVersion)
+	{
+		Calvetix.GCMS.COperationLog* operLog = m_OperLog;
+		// After disposal the version is silently ignored.
+		if (operLog != null)
+		{
+			Module1.zh(operLog, wVersion);
+		}
+	}
+
+	protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
+	{
+		if (disposing)
+		{
+			ReleaseOperationLog();
+		}
+	}
+
+	public void Dispose()
+	{
+		Dispose(true);
+		GC.SuppressFinalize(this);
+	}
+}
