@@ -5,7 +5,6 @@ public class OperationLog : System.IDisposable
 	private unsafe Calvetix.GCMS.COperationLog* m_OperLog;
 
 	public unsafe OperationLog()
-		:base()
 	{
 		m_OperLog = null;
 		Calvetix.GCMS.COperationLog* pSimple = (Calvetix.GCMS.COperationLog*)Module1.@new(8uL);
@@ -13,8 +12,7 @@ public class OperationLog : System.IDisposable
 		Calvetix.GCMS.COperationLog* pSimple2;
 		try
 		{
-			Calvetix.GCMS.COperationLog* obj = pSimple;
-			pSimple2 = ((obj == null) ? ((Calvetix.GCMS.COperationLog*)null) : Module1.zf(obj));
+			pSimple2 = pSimple != null ? Module1.zf(pSimple) : null;
 			constructed = true;
 		}
 		finally
@@ -32,12 +30,10 @@ public class OperationLog : System.IDisposable
 	private unsafe void ReleaseOperationLog()
 	{
 		Calvetix.GCMS.COperationLog* operLog = m_OperLog;
-		Calvetix.GCMS.COperationLog* pSimple;
 		if (operLog != null)
 		{
-			pSimple = operLog;
-			Module1.zg(pSimple);
-			Module1.delete(pSimple, 8uL);
+			Module1.zg(operLog);
+			Module1.delete(operLog, 8uL);
 			// Clearing the pointer makes a second Dispose call a no-op.
 			m_OperLog = null;
 		}
