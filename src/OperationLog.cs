@@ -7,12 +7,12 @@ public class OperationLog : System.IDisposable
 	public unsafe OperationLog()
 	{
 		m_OperLog = null;
-		Calvetix.GCMS.COperationLog* pSimple = (Calvetix.GCMS.COperationLog*)Module1.@new(8uL);
+		Calvetix.GCMS.COperationLog* memory = (Calvetix.GCMS.COperationLog*)Module1.@new(8uL);
 		bool constructed = false;
-		Calvetix.GCMS.COperationLog* pSimple2;
+		Calvetix.GCMS.COperationLog* created;
 		try
 		{
-			pSimple2 = pSimple != null ? Module1.zf(pSimple) : null;
+			created = memory != null ? Module1.zf(memory) : null;
 			constructed = true;
 		}
 		finally
@@ -21,10 +21,10 @@ public class OperationLog : System.IDisposable
 			// ownership of it.
 			if (!constructed)
 			{
-				Module1.delete(pSimple, 8uL);
+				Module1.delete(memory, 8uL);
 			}
 		}
-		m_OperLog = pSimple2;
+		m_OperLog = created;
 	}
 
 	private unsafe void ReleaseOperationLog()
